@@ -31,9 +31,9 @@ public class Hitting : MonoBehaviour {
 			crashed=true;
 			// The water collider is switched off so the vehicle sinks through it.
 			coll.collider.GetComponent<BoxCollider>().enabled=false;
-			// The camera is unparented at its old local position so it stays behind while the
+			// The camera is unparented at its world position so it stays behind while the
 			// vehicle sinks.
-			Vector3 temp=GameObject.Find("Jet Camera").transform.localPosition;
+			Vector3 temp=GameObject.Find("Jet Camera").transform.position;
 		GameObject.Find("Jet Camera").transform.parent=null;
 		GameObject.Find("Jet Camera").transform.position=temp;
 		

@@ -168,7 +168,7 @@ public class IndicatorControl : MonoBehaviour {
 	public void camSwitch()
 	{
 		
-		if(Help.helped)
+		if(Help.helped && !GameController.IsGameOver && !GameController.IsGamePaused)
 		{
 			if(!camChanged)
 			{

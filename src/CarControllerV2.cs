@@ -1,11 +1,10 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 
 
 /// <summary>
 /// Controls the truck.
 /// </summary>
-public class CarController : MonoBehaviour {
+public class CarControllerV2 : MonoBehaviour {
 
 	
 	public Transform[] wheels;
@@ -23,6 +22,8 @@ public class CarController : MonoBehaviour {
 	public float power;
 	public float brake;
 	public float steer;
+	// Steering input from -1 (full left) to 1 (full right).
+	public float steerInput;
 	public bool isForwardGear;
 	
 	int keypressed;
@@ -43,7 +44,7 @@ public class CarController : MonoBehaviour {
 	bool isPaused ;
 	bool animat;
 	string gearstring = "Forward";
-	CarController carscript;
+	CarControllerV2 carscript;
 	Vector3 v3StartRot;
 	Vector2 v2Axis ;
 	float fStartAngle;
@@ -93,7 +94,7 @@ public class CarController : MonoBehaviour {
 		apply_brakes = false;
 		platform = (int)Application.platform;
 
-		carscript  = (CarController)transform.GetComponent("CarController");
+		carscript  = (CarControllerV2)transform.GetComponent("CarControllerV2");
 
 		flag = false;
 		isGameStart = false;
@@ -394,6 +395,22 @@ public class CarController : MonoBehaviour {
 		GetCollider(2).motorTorque =  0;
 		GetCollider(3).motorTorque =  0;
 		
+	}
+	
+	/// <summary>
+	/// Stops the vehicle where it stands: pedals released, no steering, no speed and no motor torque.
+	/// </summary>
+	public void Reset(){
+		apply_gas = false;
+		apply_brakes = false;
+		power = 0f;
+		brake = 0f;
+		steerInput = 0f;
+		rigidbody.velocity = Vector3.zero;
+		GetCollider(0).motorTorque = 0;
+		GetCollider(1).motorTorque = 0;
+		GetCollider(2).motorTorque = 0;
+		GetCollider(3).motorTorque = 0;
 	}
 	
 	void SetGameOverWithCrash(bool val){
