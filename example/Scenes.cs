@@ -48,7 +48,6 @@ public static class Scenes
 
 	static void Menu()
 	{
-		Make("Main Camera").AddComponent<Camera>();
 		GameObject menu = Make("Menu");
 		menu.AddComponent<AudioSource>();
 		MainMenuScene m = menu.AddComponent<MainMenuScene>();

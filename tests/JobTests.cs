@@ -236,6 +236,8 @@ public class JobTests
 		Assert.DoesNotContain("Game over", Run(Level + "platform Android; tilt -0.6; set Truck Rigidbody.velocity 0,0,3; enter Truck Junction; wait 0.5"));
 		Assert.Equal(Vector3.zero, Get("Truck").rigidbody.velocity);
 		Assert.Contains("Game over 4", Then("wait 1.6"));
+		Run(Level + "platform Android; tilt 0.6; set Truck Rigidbody.velocity 0,0,3; enter Truck Junction; wait 0.5");
+		Assert.Equal(Vector3.zero, Get("Truck").rigidbody.velocity);
 		string output = Run(Level + "set Truck Rigidbody.velocity 0,0,3; enter Truck Stop; wait 0.2");
 		Assert.Contains("PlayOneShot HardCrash", output);
 		Assert.Contains("Game over 3", output);
