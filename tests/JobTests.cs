@@ -25,13 +25,14 @@ public class JobTests
 
 	public static string Then(string commands)
 	{
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		foreach (string command in commands.Split(';'))
-			Host.Run(command.Trim());
-		return output.ToString();
+		return Call(() =>
+		{
+			foreach (string command in commands.Split(';'))
+				Host.Run(command.Trim());
+		});
 	}
 
+	// What the call printed.
 	public static string Call(Action call)
 	{
 		StringWriter output = new StringWriter();

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static void Step()
 		{
 			inFrame = true;
-			Time.deltaTime = 1f / 60;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			time += Time.deltaTime;
 			foreach (MonoBehaviour b in Live().Where(b => !b.started))

@@ -127,11 +127,11 @@ namespace UnityEngine
 				coroutines.Add(Tuple.Create(this, routine));
 		}
 
-		internal bool Call(string methodName, object value = null)
+		internal void Call(string methodName, object value = null)
 		{
 			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null || !GameObject.all.Contains(gameObject))
-				return false;
+				return;
 			ParameterInfo[] p = m.GetParameters();
 			if (p.Length > 0 && !p[0].ParameterType.IsInstanceOfType(value))
 				value = Convert.ChangeType(value, p[0].ParameterType);
@@ -144,7 +144,6 @@ namespace UnityEngine
 				// As in Unity, a script's exception is logged and the frame goes on.
 				Debug.Log(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
 			}
-			return true;
 		}
 
 		// Due Invokes, then one step of each coroutine; those of objects that left the scene are dropped.
