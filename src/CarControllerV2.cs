@@ -321,14 +321,17 @@ public class CarControllerV2 : MonoBehaviour {
 		GetCollider(0).steerAngle = steer;
 		GetCollider(1).steerAngle = steer;
 		
-		// Motor torque is written only when no brake applies, so after braking the wheels keep
-		// their last motor torque.
+		// Braking takes the motor torque off the wheels.
 		if(brake > 0)
 		{
 			GetCollider(0).brakeTorque = brake;
 			GetCollider(1).brakeTorque = brake;
 			GetCollider(2).brakeTorque = brake;
 			GetCollider(3).brakeTorque = brake;
+			GetCollider(0).motorTorque = 0;
+			GetCollider(1).motorTorque = 0;
+			GetCollider(2).motorTorque = 0;
+			GetCollider(3).motorTorque = 0;
 		}
 		else
 		{

@@ -18,14 +18,14 @@ public class Hitting : MonoBehaviour {
 	{
 		// Any untagged collider counts as a crash; fire shows at once and the game ends 5 seconds
 		// later.
-		if(coll.collider.tag=="Untagged")
+		if(coll.collider.tag=="Untagged" && !crashed)
 		{
-
+			crashed=true;
 			fire.SetActive(true);
 			Invoke("gameCrashed",5);
 		}
 		
-		// crashed stops a second water hit from scheduling another game over.
+		// crashed stops a later hit from scheduling another game over.
 		if (coll.collider.tag=="water" && !crashed)
 		{
 			crashed=true;
