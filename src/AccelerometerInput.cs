@@ -6,7 +6,6 @@ using UnityEngine;
 public class AccelerometerInput : MonoBehaviour
 {
     public float excloValue;
-    Vector3 temp;
     float smoothspeed;
     CarControllerV2 car;
 
@@ -21,10 +20,9 @@ public class AccelerometerInput : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            temp = Input.acceleration;
             // Tilt on the x axis is eased toward the raw reading, so at 60 fps about a quarter of
             // the gap closes each frame (1/60 * 15).
-            smoothspeed = Mathf.Lerp(smoothspeed, temp.x, Time.deltaTime * 15.0f);
+            smoothspeed = Mathf.Lerp(smoothspeed, Input.acceleration.x, Time.deltaTime * 15.0f);
             car.steerInput = smoothspeed;
         }
 

@@ -137,7 +137,7 @@ public class CarControllerV2 : MonoBehaviour {
 		// Touch 0 takes priority over the mouse position when both are present.
 		ray = hcamera.ScreenPointToRay(Input.mousePosition);
 		if(Input.touchCount > 0){
-			ray = hcamera.ScreenPointToRay((Vector3)Input.GetTouch(0).position);
+			ray = hcamera.ScreenPointToRay(Input.GetTouch(0).position);
 		}
 
 		rigidbody.centerOfMass = Center_of_Mass;
@@ -221,12 +221,11 @@ public class CarControllerV2 : MonoBehaviour {
 				}
 			}
 		}else{
-			bool flag = false;
 			// First pass handles each touch's Began and Ended phases against the pedals; no input
 			// is read once the game is over.
 			for (j = 0; j < tCount && !isGameOver; j++) {
 				eachtouch =  Input.GetTouch (j);
-				ray = hcamera.ScreenPointToRay((Vector3)eachtouch.position);
+				ray = hcamera.ScreenPointToRay(eachtouch.position);
 				if(Physics.Raycast (ray,out hit)){
 					if (eachtouch.phase == TouchPhase.Began){
 						if(hit.collider.gameObject.name =="Gas"){
@@ -274,7 +273,7 @@ public class CarControllerV2 : MonoBehaviour {
 			// held touch and not only its Began phase.
 			for(j = 0; j < tCount && !isGameOver; j++){
 				eachtouch =  Input.GetTouch (j);
-				ray = hcamera.ScreenPointToRay((Vector3)eachtouch.position);
+				ray = hcamera.ScreenPointToRay(eachtouch.position);
 				if(Physics.Raycast (ray,out hit)){
 					if(hit.collider.gameObject.name =="Gas"){
 						touchDown = true;
@@ -316,7 +315,7 @@ public class CarControllerV2 : MonoBehaviour {
 		}
 		
 				
-		power = power * enginePower * 1; 	
+		power = power * enginePower;
 		
 		GetCollider(0).steerAngle = steer;
 		GetCollider(1).steerAngle = steer;

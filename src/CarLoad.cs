@@ -39,8 +39,8 @@ public class CarLoad : MonoBehaviour {
 			// Reset runs before the controller is destroyed, because Destroy only takes effect at
 			// the end of the frame.
 			cars[GameController.counter].GetComponent<CarControllerV2>().Reset();
-			Destroy((cars[GameController.counter].GetComponent<Rotation>()));
-			Destroy((cars[GameController.counter].GetComponent<CarControllerV2>()));
+			Destroy(cars[GameController.counter].GetComponent<Rotation>());
+			Destroy(cars[GameController.counter].GetComponent<CarControllerV2>());
 			AntiRollBar[] rolls = cars[GameController.counter].GetComponents<AntiRollBar>();
 			foreach(AntiRollBar curr in rolls){
 				Destroy(curr);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine;
 
 /// <summary>
 /// Walks a pedestrian through charcterTargets in a loop and ends the round when the player's

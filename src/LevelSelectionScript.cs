@@ -22,7 +22,6 @@ public class LevelSelectionScript : MonoBehaviour
 
     public AudioClip touch;
     public GameObject Loading;
-    int temp;
     void Start()
     {
         if (Application.platform == RuntimePlatform.Android)
@@ -36,7 +35,6 @@ public class LevelSelectionScript : MonoBehaviour
         }
         unlocklevel = PlayerPrefs.GetInt("levels");
         SetLock();
-        temp = 0;
     }
 
     void Update()
@@ -86,10 +84,9 @@ public class LevelSelectionScript : MonoBehaviour
         // The break means only index 0 is ever checked.
         for (i = 0; i < Levels.Length; i++)
         {
-            temp = i;
             audio.PlayOneShot(touch);
 
-           CheckLevelIslocked(temp);
+           CheckLevelIslocked(i);
             break;
 
         }
