@@ -6,7 +6,7 @@ using UnityEngine;
 public class AccelerometerInput : MonoBehaviour
 {
     public float excloValue;
-    float smoothspeed;
+    float smoothSteer;
     CarControllerV2 car;
 
     // Use this for initialization
@@ -22,8 +22,8 @@ public class AccelerometerInput : MonoBehaviour
         {
             // Tilt on the x axis is eased toward the raw reading, so at 60 fps about a quarter of
             // the gap closes each frame (1/60 * 15).
-            smoothspeed = Mathf.Lerp(smoothspeed, Input.acceleration.x, Time.deltaTime * 15.0f);
-            car.steerInput = smoothspeed;
+            smoothSteer = Mathf.Lerp(smoothSteer, Input.acceleration.x, Time.deltaTime * 15.0f);
+            car.steerInput = smoothSteer;
         }
 
         if(Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
@@ -32,13 +32,13 @@ public class AccelerometerInput : MonoBehaviour
             // holds after the key is released.
             if(Input.GetAxis("Horizontal") > 0)
             {
-                smoothspeed = Mathf.Lerp(smoothspeed, Input.GetAxis("Horizontal"), Time.deltaTime * 3);
-                car.steerInput = smoothspeed;
+                smoothSteer = Mathf.Lerp(smoothSteer, Input.GetAxis("Horizontal"), Time.deltaTime * 3);
+                car.steerInput = smoothSteer;
             }
             if (Input.GetAxis("Horizontal") < 0)
             {
-                smoothspeed = Mathf.Lerp(smoothspeed, Input.GetAxis("Horizontal"), Time.deltaTime * 3);
-                car.steerInput = smoothspeed;
+                smoothSteer = Mathf.Lerp(smoothSteer, Input.GetAxis("Horizontal"), Time.deltaTime * 3);
+                car.steerInput = smoothSteer;
             }
         }
 

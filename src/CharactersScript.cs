@@ -10,7 +10,7 @@ public class CharactersScript : MonoBehaviour
 	CharacterController charctercontroller;
 	public GameObject[] charcterTargets;
 	int counter;
-	Vector3 pos;
+	Vector3 velocity;
 	Vector3 lookingDirection;
 
 	[SerializeField]
@@ -33,7 +33,7 @@ public class CharactersScript : MonoBehaviour
 
 	void Update()
 	{
-		pos = transform.forward * speed;
+		velocity = transform.forward * speed;
 		transform.animation.Play ("walk");
 
 		// Within 3 units counts as reaching the target, and the last target wraps back to index 0
@@ -57,9 +57,9 @@ public class CharactersScript : MonoBehaviour
 
 		// SimpleMove applies gravity itself; this only adds a downward component to the speed
 		// vector.
-		pos.y -= 18*Time.deltaTime;
-		charctercontroller.SimpleMove(pos);
-		pos = Vector3.zero;
+		velocity.y -= 18*Time.deltaTime;
+		charctercontroller.SimpleMove(velocity);
+		velocity = Vector3.zero;
 
 	}
 

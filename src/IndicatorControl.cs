@@ -12,7 +12,7 @@ public class IndicatorControl : MonoBehaviour {
 	public GameObject leftIndicatorLight;
 	CarControllerV2 car;
 	bool gameOver;
-	bool check;
+	bool inJunction;
 	bool camChanged;
 	public GameObject innerCam;
 	public GameObject rightInner;
@@ -38,8 +38,8 @@ public class IndicatorControl : MonoBehaviour {
 			leftIndicatorLight.GetComponent<AudioSource>().enabled=false;
 		}
 		// Steering beyond 0.25 either way counts as a turn, but only inside a "square" trigger
-		// (check) and above 2.5 speed.
-		if(car.steerInput > 0.25f && car.steerInput <= 1.0f && check)
+		// (inJunction) and above 2.5 speed.
+		if(car.steerInput > 0.25f && car.steerInput <= 1.0f && inJunction)
 		{
 			if(rigidbody.velocity.magnitude>2.5f )
 			{
@@ -59,7 +59,7 @@ public class IndicatorControl : MonoBehaviour {
 			}
 		}
 		
-		if(car.steerInput < -0.25f && car.steerInput >= -1.0f && check)
+		if(car.steerInput < -0.25f && car.steerInput >= -1.0f && inJunction)
 		{
 			if(rigidbody.velocity.magnitude>2.5f)
 			{
@@ -151,17 +151,17 @@ public class IndicatorControl : MonoBehaviour {
 			
 		}
 		
-		// check is true only while inside a "square" trigger and cleared on exit.
+		// inJunction is true only while inside a "square" trigger and cleared on exit.
 		if (box.collider.tag=="square")
 		{
-			check=true;
+			inJunction=true;
 		}
 	}
 	void OnTriggerExit (Collider box)
 	{
 		if (box.collider.tag=="square")
 		{
-			check=false;
+			inJunction=false;
 		}
 	}
 	

@@ -46,16 +46,16 @@ public class LevelSelectionScript : MonoBehaviour
 
 
 
-    public void CheckLevelIslocked(int temp)
+    public void CheckLevelIslocked(int level)
     {       
         audio.PlayOneShot(touch);
         // Only indexes below unlocklevel are playable, so with "levels" at 1 only index 0 opens.
-        if (temp < unlocklevel)
+        if (level < unlocklevel)
        {
             {
                 // The level index is stored with an offset of 4, so index 0 saves 4 and index 2
                 // saves 6.
-                PlayerPrefs.SetInt("level", temp+4);
+                PlayerPrefs.SetInt("level", level+4);
                 PlayerPrefs.Save();
                 Loading.SetActive(true);
                 Application.LoadLevel(3);
