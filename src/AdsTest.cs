@@ -10,9 +10,9 @@ public class AdsTest
 {
 	public static string UnityAdsId = "YOUR_UNITY_ADS_GAME_ID";
 
-	public static string LeadboltIntertestialID = "YOUR_LEADBOLT_INTERSTITIAL_SECTION_ID";
-	public static string LeatboltAudioAd = "YOUR_LEADBOLT_AUDIO_SECTION_ID";
-	public static string LeatboltAlertID ="YOUR_LEADBOLT_ALERT_SECTION_ID";
+	public static string LeadboltInterstitialID = "YOUR_LEADBOLT_INTERSTITIAL_SECTION_ID";
+	public static string LeadboltAudioAd = "YOUR_LEADBOLT_AUDIO_SECTION_ID";
+	public static string LeadboltAlertID ="YOUR_LEADBOLT_ALERT_SECTION_ID";
 
 	public static string AppID = "YOUR_ADCOLONY_APP_ID";
 	public static string Appversion = "1.0";
@@ -26,7 +26,7 @@ public class AdsTest
 	}
 
 	public static void ShowAlertAd(){
-		AdController.initAdWithSectionId(LeatboltAlertID, AdController.TYPE_DISPLAY);
+		AdController.initAdWithSectionId(LeadboltAlertID, AdController.TYPE_DISPLAY);
 		AdController.loadAd();
 	}
 	
@@ -76,7 +76,7 @@ public class AdsTest
 				}
 			}else{
 				if(PlayerPrefs.GetInt("togle_Leatbolt") == 0){
-					ShowLeadboltIntertestial();
+					ShowLeadboltInterstitial();
 					PlayerPrefs.SetInt("togle_Leatbolt",1);
 					PlayerPrefs.SetInt("togle_Admob",0);
 					Debug.Log("LeatBolt Called");
@@ -85,14 +85,14 @@ public class AdsTest
 		}
 	}
 	
-	public static void ShowLeadboltIntertestial(){
-		AdController.initAdWithSectionId(LeadboltIntertestialID, AdController.TYPE_DISPLAY);
+	public static void ShowLeadboltInterstitial(){
+		AdController.initAdWithSectionId(LeadboltInterstitialID, AdController.TYPE_DISPLAY);
 		AdController.loadAd();
 	}
 	
 	
 	public static void ShowLeadboltAudioAD(){
-		AdController.initAdWithSectionId(LeatboltAudioAd, AdController.TYPE_AUDIO);
+		AdController.initAdWithSectionId(LeadboltAudioAd, AdController.TYPE_AUDIO);
 		AdController.loadAudioAd();
 	}
 	
