@@ -1,9 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// 
-/// Code for DEMO IGNORED
-/// 
 /// Handles change color of Leaves in scene
 /// </summary>
 public class ChangeColor : MonoBehaviour, UnityEngine.EventSystems.IPointerClickHandler {

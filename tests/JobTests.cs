@@ -8,7 +8,7 @@ using Xunit;
 // The engine's state is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of JOBS.md, each through the start's scenes and commands.
+// One test a job, each through the start's scenes and commands.
 public class JobTests
 {
 	// The loading scene loads level 4 with the player's truck and trailer.
